@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds a single number set in the inspector.
+/// </summary>
+public class myvalue : MonoBehaviour
+{
+    public int value;
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns to face an enemy every frame.
+/// </summary>
+public class spearmovement : MonoBehaviour
+{
+    Transform movetome;
+    float a;
+    void Start ()
+    {
+      
+    }
+	
+
+	void Update ()
+    {
+        GameObject[] gos;
+        gos = GameObject.FindGameObjectsWithTag("Enemy");
+        if (gos.Length > 0)
+        {
+            a = Vector3.Distance(gos[0].transform.position, transform.position);
+        }
+        for (int i = 0; i < gos.Length; i++)
+        {
+            // a is reset before the comparison, so the last enemy in the list is always chosen,
+            // not the nearest.
+            a = Vector3.Distance(gos[i].transform.position, transform.position);
+            movetome = gos[i].transform;
+            
+            if (Vector3.Distance(gos[i].transform.position, transform.position) < a)
+            {
+                a = Vector3.Distance(gos[i].transform.position, transform.position);
+
+            }
+            else
+            {
+            }
+
+        }
+
+        if (movetome)
+        {
+            transform.LookAt(movetome);
+        }
+
+    }
+    public void instantiate()
+    {
+    }
+}
