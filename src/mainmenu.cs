@@ -199,6 +199,7 @@ public class mainmenu : MonoBehaviour {
 	
 
 		PlayerPrefs.SetInt("menu",1);
+		StartCoroutine (blinker ());
 
 
 		// Restores normal time in case the previous scene left the game paused.
@@ -460,9 +461,7 @@ public class mainmenu : MonoBehaviour {
 		PlayerPrefs.SetInt("playgladiator",opo);
 		no = 3;
 		spin.SetActive (true);
-		// Invoke cannot pass arguments, and loadingit takes one, so this call may find no matching
-		// method to run.
-		Invoke ("loadingit", 5f);
+		Invoke ("forload", 5f);
 	
 	
 	}
@@ -510,7 +509,7 @@ public class mainmenu : MonoBehaviour {
 		GameObject.Find ("buttonclicksound").GetComponent<AudioSource> ().Play ();
 		spin.SetActive (true);
 		no = 3;
-		Invoke ("loadingit", 5f);
+		Invoke ("forload", 5f);
 
 	
 	}
@@ -520,7 +519,7 @@ public class mainmenu : MonoBehaviour {
 		GameObject.Find ("buttonclicksound").GetComponent<AudioSource> ().Play ();
 		spin.SetActive (true);
 		no = 2;
-		Invoke ("loadingit", 5f);
+		Invoke ("forload", 5f);
 	
 	}
 	public void loadingit(int mywave){

@@ -77,7 +77,7 @@ public class moveto : MonoBehaviour
             {
                 if (enemyname == "horse")
                 {
-                    attackpower = PlayerPrefs.GetInt("playerhorse");
+                    attackpower = PlayerPrefs.GetFloat("playerhorse");
                 } else if (enemyname == "spear")
                 {
                     gatedis = 0.3f;
