@@ -52,6 +52,8 @@ public static class Program
 				seen += image.sprite ? " sprite " + image.sprite.name : image.fillAmount < 1f ? " fill " + image.fillAmount.ToString ("0.00") : "";
 				seen += image.color.ToString () != "white" ? " " + image.color : "";
 			}
+			if (g.GetComponent<AudioSource> () && g.GetComponent<AudioSource> ().volume == 0f)
+				seen += " volume 0";
 			if (g.GetComponent<moveto> ())
 				seen += " health " + g.GetComponent<moveto> ().health.ToString ("0");
 			if (g.GetComponent<gatehealth> ())

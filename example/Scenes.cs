@@ -112,7 +112,7 @@ public static class Scenes
 		m.morepanel = Obj ("morepanel", false);
 		m.rating = Obj ("rating", false);
 		m.quit = Obj ("quitpanel", false);
-		music mu = Add<music> ("music", m.setting);
+		music mu = Add<music> ("music");
 		mu.onbutton = Obj ("musiconbutton", true, m.setting);
 		mu.ofbutton = Obj ("musicoffbutton", true, m.setting);
 		mu.oonbutton = Obj ("soundonbutton", true, m.setting);

@@ -310,7 +310,7 @@ namespace UnityEngine
 
 		protected T Answer<T> (string call, object[] args)
 		{
-			Console.WriteLine ("java: " + className + "." + call + "(" + string.Join (", ", args) + ")");
+			Console.WriteLine ("java: " + className + "." + call + (args == null ? "" : "(" + string.Join (", ", args) + ")"));
 			return typeof(T) == typeof(string) ? (T)(object)(className + "." + call) : (T)(object)new AndroidJavaObject (className + "." + call);
 		}
 
@@ -322,7 +322,7 @@ namespace UnityEngine
 	public class AndroidJavaClass : AndroidJavaObject
 	{
 		public AndroidJavaClass (string className) : base (className) { }
-		public T GetStatic<T> (string fieldName) { return Answer<T> (fieldName, new object[0]); }
+		public T GetStatic<T> (string fieldName) { return Answer<T> (fieldName, null); }
 		public T CallStatic<T> (string methodName, params object[] args) { return Answer<T> (methodName, args); }
 	}
 }

@@ -42,4 +42,18 @@ static class Play
 		Wait (5f);
 		Assert.Equal (2, Application.loadedLevel);
 	}
+
+	/// <summary>What the action prints.</summary>
+	public static string Printed (System.Action action)
+	{
+		var output = new System.IO.StringWriter ();
+		System.IO.TextWriter was = System.Console.Out;
+		System.Console.SetOut (output);
+		try {
+			action ();
+		} finally {
+			System.Console.SetOut (was);
+		}
+		return output.ToString ();
+	}
 }
