@@ -31,15 +31,17 @@ static class Play
 	public static T Get<T> (string name) { return Find (name).GetComponent<T> (); }
 	public static string Text (string name) { return Get<Text> (name).text; }
 
-	/// <summary>The menu, then level 1 of environment 1, past the first-battle intro.</summary>
-	public static void Battle (int wave = 1)
+	/// <summary>The menu, then the level of that wave in environment 1, past the first-battle
+	/// intro; below a wall health of 500 no archer shows.</summary>
+	public static void Battle (int wave = 1, float wallhealth = 500f)
 	{
 		Start (1);
 		PlayerPrefs.SetInt ("insta", 1);
 		PlayerPrefs.SetInt ("lockno", wave);
+		PlayerPrefs.SetFloat ("wallhealth", wallhealth);
 		Click ("mainmenu", "envoirnment1");
 		Click ("level" + wave, "playit");
-		Wait (5f);
+		Wait (5.1f);
 		Assert.Equal (2, Application.loadedLevel);
 	}
 
