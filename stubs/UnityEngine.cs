@@ -77,7 +77,6 @@ namespace UnityEngine
 			Engine.scene.Add (this);
 		}
 
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (!transform.parent || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive (bool value) { active = value; }
 
@@ -143,7 +142,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public static Vector3 zero { get { return new Vector3 (0f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3 (0f, 0f, 1f); } }
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
