@@ -72,7 +72,7 @@ public class mainmenu : MonoBehaviour {
 
 		}
 		opoimage.sprite = oposprites [opo];
-		opostrength.text ="strength: "+strength[opo].ToString()+ "pound";
+		opostrength.text ="strength: "+(strength[opo]+(!startplayer ? 0f : opo <= 1 ? 10f : 30f)).ToString()+ "pound";
 	}
 
 
@@ -189,11 +189,10 @@ public class mainmenu : MonoBehaviour {
 			PlayerPrefs.SetInt("talwar6",0);
 			PlayerPrefs.SetInt("talwar7",0);
 		}
-		// This key is never written here, so the arrow value is set to 5 on every start, replacing
-		// the 3 set above.
+		// On the first run the arrow value is set to 5, replacing the 3 set above.
 		if(!PlayerPrefs.HasKey("pres")){
 
-
+			PlayerPrefs.SetInt("pres",1);
 			PlayerPrefs.SetFloat("playerarrow",5f);
 		}
 	
@@ -562,8 +561,7 @@ public class mainmenu : MonoBehaviour {
 		back.SetActive (true);
 		for (int j = 0; j < nobutton.Length; j++) {
 			
-			// Environment 1 uses lockno and environment 2 uses lockno1. Only this loop re-enables
-			// buttons unlocked in the other mode.
+			// Environment 1 uses lockno and environment 2 uses lockno1.
 			if (j + 1 > PlayerPrefs.GetInt ("lockno")) {
 				
 				nobutton [j].GetComponent<Image> ().sprite = lockers;
@@ -592,6 +590,7 @@ public class mainmenu : MonoBehaviour {
 
 			} else {
 				nobutton [j].GetComponent<Image> ().sprite = sps [j];
+				nobutton[j].enabled=true;
 			}
 
 		}

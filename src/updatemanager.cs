@@ -483,9 +483,7 @@ public class updatemanager : MonoBehaviour {
 
 		} else if (weponaname == "horse") {
 			if (PlayerPrefs.GetInt ("cash") >= 1) {
-				// Adds 0.01 per purchase while the preview assumes 0.1, so the shown next value is
-				// larger than what is bought.
-				PlayerPrefs.SetFloat ("playerhorse",PlayerPrefs.GetFloat ("playerhorse") + 0.01f);
+				PlayerPrefs.SetFloat ("playerhorse",PlayerPrefs.GetFloat ("playerhorse") + 0.1f);
 				PlayerPrefs.SetInt ("cash", PlayerPrefs.GetInt ("cash") - 1);
 
 				damage.text = "Current ->" + (PlayerPrefs.GetFloat ("playerhorse")* 100).ToString("f1");

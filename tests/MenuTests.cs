@@ -29,12 +29,13 @@ public class MenuTests
 		Assert.Equal (2, PlayerPrefs.GetInt ("control"));
 		PlayerPrefs.SetInt ("cash", 7);
 		PlayerPrefs.SetInt ("waveno", 4);
-		PlayerPrefs.SetFloat ("playerarrow", 2f);
+		Assert.Equal (5f, PlayerPrefs.GetFloat ("playerarrow"));
+		PlayerPrefs.SetFloat ("playerarrow", 5.1f);
 		Engine.Load (1);
 		Play.Wait (0.1f);
 		Assert.Equal ("7$", Play.Text ("cash"));
 		Assert.Equal (4, PlayerPrefs.GetInt ("waveno"));
-		Assert.Equal (5f, PlayerPrefs.GetFloat ("playerarrow"));
+		Assert.Equal (5.1f, PlayerPrefs.GetFloat ("playerarrow"));
 	}
 
 	[Fact]
@@ -151,9 +152,11 @@ public class MenuTests
 		Assert.False (Engine.Send ("level4", "playit"));
 		Play.Click ("mainmenu", "openlevel", "false");
 		Assert.True (!Shown ("levelselect") && Shown ("decision"));
+		PlayerPrefs.SetInt ("lockno1", 4);
 		Play.Click ("mainmenu", "envoirnment2");
 		Assert.Equal (2, PlayerPrefs.GetInt ("envo"));
-		Assert.Equal ("lock", Play.Get<Image> ("level2").sprite.name);
+		Assert.True (Play.Get<Button> ("level4").enabled && !Play.Get<Button> ("level5").enabled);
+		Assert.Equal ("lock", Play.Get<Image> ("level5").sprite.name);
 		Play.Click ("mainmenu", "envoirnment1");
 		Assert.Equal ("level2", Play.Get<Image> ("level2").sprite.name);
 		Play.Click ("level2", "playit");
@@ -190,6 +193,7 @@ public class MenuTests
 		Assert.Equal ("strength: 50pound", Play.Text ("strength"));
 		Assert.True (Shown ("playbutton") && !Shown ("fighterlock"));
 		Play.Click ("mainmenu", "nextopo");
+		Assert.Equal ("strength: 55pound", Play.Text ("strength"));
 		Play.Click ("mainmenu", "nextopo");
 		Assert.Equal ("Purchase 2 $", Play.Text ("price"));
 		Assert.True (!Shown ("playbutton") && Shown ("fighterlock"));

@@ -85,7 +85,7 @@ public class UpgradeTests
 		foreach (var (item, key, value, label, shown) in new[] {
 			("shriek", "cooldownshriek", 5.5f, "current", "Current ->550.0"), ("arrow", "playerarrow", 5.1f, "current", "Current ->510.0"),
 			("spear", "playerspear", 4.1f, "current", "Current ->410.0"), ("swordy", "playersword", 4.1f, "current", "Current ->410.0"),
-			("horse", "playerhorse", 5.01f, "current", "Current ->501.0"), ("spearmachine", "machinetime", 9.9f, "current", "Current ->9.9"),
+			("horse", "playerhorse", 5.1f, "current", "Current ->510.0"), ("spearmachine", "machinetime", 9.9f, "current", "Current ->9.9"),
 			("wall", "wallhealth", 550f, "next", "Update ->600") }) {
 			int cash = PlayerPrefs.GetInt ("cash");
 			Play.Click ("updatemanager", "updatevalue", item);
