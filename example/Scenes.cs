@@ -81,6 +81,7 @@ public static class Scenes
 		m.decisionpanel = Obj ("decision", false);
 		m.mypanel = Obj ("resumepanel", false);
 		m.conti = Buttons (m.mypanel, "continue") [0];
+		Engine.Wire (m.conti, m, "resume");
 		m.back = Obj ("back", false);
 		m.levelselct = Obj ("levelselect", false);
 		m.lockers = new Sprite ("lock");
@@ -227,6 +228,7 @@ public static class Scenes
 		machine.gameObject.AddComponent<spearmovement> ();
 		machine.ismachine = true;
 		machine.but = Buttons (null, "machinebutton") [0];
+		Engine.Wire (machine.but, machine, "throwit");
 		speargone thrown = Add<speargone> ("machinespear");
 		thrown.stopdistance = 40f;
 		thrown.attackpower = 30f;

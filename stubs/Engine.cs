@@ -23,6 +23,7 @@ namespace UnityEngine
 		internal static readonly List<(Object obj, float due)> destroys = new List<(Object, float)> ();
 		static readonly Dictionary<int, Action> builders = new Dictionary<int, Action> ();
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
+		static readonly Dictionary<UI.Button, (MonoBehaviour script, string method)> wires = new Dictionary<UI.Button, (MonoBehaviour, string)> ();
 		static int frame;
 		internal static int? pendingLevel;
 
@@ -40,6 +41,7 @@ namespace UnityEngine
 			routines.Clear ();
 			destroys.Clear ();
 			touching.Clear ();
+			wires.Clear ();
 			builders.Clear ();
 			PlayerPrefs.values.Clear ();
 			PrefsFile = null;
@@ -57,6 +59,9 @@ namespace UnityEngine
 		}
 
 		public static void Register (int level, Action build) { builders [level] = build; }
+
+		/// <summary>What a click on the button runs, as the scene wires it: that method of that script.</summary>
+		public static void Wire (UI.Button button, MonoBehaviour script, string method) { wires [button] = (script, method); }
 
 		/// <summary>Keeps the object out of the scene: never found, started or updated, only copied.</summary>
 		public static GameObject Prefab (GameObject go)
@@ -219,8 +224,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>A click: calls the method on the scripts of the active object so named, the
-		/// argument converted to the method's parameter type. A disabled button takes no click.
-		/// Returns false when nothing answers.</summary>
+		/// argument converted to the method's parameter type; on a wired button, the method wired to it.
+		/// A disabled button takes no click. Returns false when nothing answers.</summary>
 		public static bool Send (string objectName, string method, string arg = null)
 		{
 			GameObject g = GameObject.Find (objectName);
@@ -228,7 +233,10 @@ namespace UnityEngine
 			if (!g || button && !(button.enabled && button.interactable))
 				return false;
 			bool answered = false;
-			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour> ().ToList ()) {
+			IEnumerable<MonoBehaviour> scripts = g.components.OfType<MonoBehaviour> ().ToList ();
+			if (button && wires.TryGetValue (button, out var wire))
+				scripts = wire.method == method ? new[] { wire.script } : new MonoBehaviour[0];
+			foreach (MonoBehaviour b in scripts) {
 				MethodInfo m = b.GetType ().GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 					.FirstOrDefault (x => x.Name == method && x.GetParameters ().Length == (arg == null ? 0 : 1));
 				if (m == null)

@@ -117,7 +117,7 @@ namespace UnityEngine
 
 		public void LookAt (Transform target)
 		{
-			Vector3 d = target.position - position;
+			Vector3 d = target ? target.position - position : new Vector3 ();
 			if (d.magnitude > 0f)
 				rotation = Quaternion.LookRotation (d);
 		}

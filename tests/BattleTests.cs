@@ -152,6 +152,9 @@ public class BattleTests
 			Play.Wait (0.1f);
 		Assert.True (target.health < 60f && target.health % 5f == 0f);
 		ClearEnemies ();
+		Transform arrow = Spawn (Play.Get<moveto> ("archer1").spear, 0f, 3.5f).transform;
+		Assert.Equal ("", Play.Printed (() => Play.Wait (0.1f)));
+		Assert.True (arrow.position.z > 4f && arrow.position.x == 0f);
 		Spawn (Enemy.arrow, 0f, 3.5f);
 		Play.Wait (0.1f);
 		Assert.Same (Play.Find ("meter").transform, Play.Get<throwme> ("enemyarrow(Clone)").target1);
@@ -166,7 +169,7 @@ public class BattleTests
 	{
 		Play.Battle (1, 400f);
 		ClearEnemies ();
-		Play.Click ("spearmachine", "throwit");
+		Play.Click ("machinebutton", "throwit");
 		Assert.Null (Play.Find ("machinespear(Clone)"));
 		Assert.True (Play.Get<Button> ("machinebutton").interactable);
 		GameObject far = Spawn (Enemy.spear, 0f, 25f, true), near = Spawn (Enemy.spear, 3f, 12f, true);
@@ -174,14 +177,15 @@ public class BattleTests
 		Transform machine = Play.Find ("spearmachine").transform;
 		Assert.Same (near.transform, Play.Get<throwspear> ("spearmachine").target);
 		Assert.True (Vector3.Distance (machine.forward, (near.transform.position - machine.position) * (1f / Vector3.Distance (near.transform.position, machine.position))) < 0.01f);
-		string printed = Play.Printed (() => { Play.Click ("spearmachine", "throwit"); Play.Wait (2f); });
+		string printed = Play.Printed (() => { Play.Click ("machinebutton", "throwit"); Play.Wait (2f); });
 		Assert.Contains ("enemyspear(Clone)", printed);
 		Assert.Equal (30f, near.GetComponent<moveto> ().health);
-		Assert.False (Play.Get<Button> ("machinebutton").interactable);
+		Assert.False (Engine.Send ("machinebutton", "throwit"));
 		Play.Wait (1.1f);
 		Assert.Null (Play.Find ("machinespear(Clone)"));
 		Play.Wait (7f);
-		Assert.True (Play.Get<Button> ("machinebutton").interactable);
+		Play.Click ("machinebutton", "throwit");
+		Assert.NotNull (Play.Find ("machinespear(Clone)"));
 	}
 
 	[Fact]

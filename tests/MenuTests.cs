@@ -122,11 +122,15 @@ public class MenuTests
 		Assert.False (Shown ("decision"));
 		Play.Click ("mainmenu", "openresume");
 		Assert.True (Shown ("resumepanel") && !Shown ("decision"));
-		Assert.False (Play.Get<Button> ("continue").interactable);
+		Assert.False (Engine.Send ("continue", "resume"));
 		Play.Click ("mainmenu", "closeresume");
 		Assert.True (Shown ("decision") && !Shown ("resumepanel"));
 		PlayerPrefs.SetInt ("waveno", 3);
-		Play.Click ("mainmenu", "resume");
+		Engine.Load (1);
+		Engine.Frame (Play.dt);
+		Play.Click ("mainmenu", "play");
+		Play.Click ("mainmenu", "openresume");
+		Play.Click ("continue", "resume");
 		Assert.True (Shown ("spinner"));
 		Play.Wait (4.8f);
 		Assert.Equal (1, Application.loadedLevel);

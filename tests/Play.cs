@@ -45,16 +45,18 @@ static class Play
 		Assert.Equal (2, Application.loadedLevel);
 	}
 
-	/// <summary>What the action prints.</summary>
+	/// <summary>What the action prints, errors included.</summary>
 	public static string Printed (System.Action action)
 	{
 		var output = new System.IO.StringWriter ();
-		System.IO.TextWriter was = System.Console.Out;
+		System.IO.TextWriter was = System.Console.Out, error = System.Console.Error;
 		System.Console.SetOut (output);
+		System.Console.SetError (output);
 		try {
 			action ();
 		} finally {
 			System.Console.SetOut (was);
+			System.Console.SetError (error);
 		}
 		return output.ToString ();
 	}
