@@ -6,6 +6,16 @@ public class MenuTests
 {
 	static bool Shown (string name) { return Play.Find (name); }
 
+	/// <summary>The panel shows, then the battle loads five seconds on, after a Unity Ads turn.</summary>
+	static void LoadsTheBattleAfterTheAd (string panel)
+	{
+		Assert.True (Shown (panel));
+		Play.Wait (4.9f);
+		Assert.Equal (1, Application.loadedLevel);
+		Assert.Contains ("ad: Unity Ads video", Play.Printed (() => Play.Wait (0.1f)));
+		Assert.Equal (2, Application.loadedLevel);
+	}
+
 	[Fact]
 	public void SplashLoadsTheMenuAfterThreeAndAHalfSeconds ()
 	{
@@ -131,11 +141,7 @@ public class MenuTests
 		Play.Click ("mainmenu", "play");
 		Play.Click ("mainmenu", "openresume");
 		Play.Click ("continue", "resume");
-		Assert.True (Shown ("spinner"));
-		Play.Wait (4.8f);
-		Assert.Equal (1, Application.loadedLevel);
-		Assert.Contains ("ad: Unity Ads video", Play.Printed (() => Play.Wait (0.2f)));
-		Assert.Equal (2, Application.loadedLevel);
+		LoadsTheBattleAfterTheAd ("spinner");
 		Assert.Equal (3, PlayerPrefs.GetInt ("waveno"));
 		Engine.Load (1);
 		Play.Click ("mainmenu", "reset");
@@ -165,11 +171,7 @@ public class MenuTests
 		Assert.Equal ("level2", Play.Get<Image> ("level2").sprite.name);
 		Play.Click ("level2", "playit");
 		Assert.Equal (2, PlayerPrefs.GetInt ("waveno"));
-		Assert.True (Shown ("loading"));
-		Play.Wait (4.9f);
-		Assert.Equal (1, Application.loadedLevel);
-		Assert.Contains ("ad: Unity Ads video", Play.Printed (() => Play.Wait (0.1f)));
-		Assert.Equal (2, Application.loadedLevel);
+		LoadsTheBattleAfterTheAd ("loading");
 		Assert.Equal (1, PlayerPrefs.GetInt ("admob"));
 		PlayerPrefs.SetInt ("levelme", 1);
 		Engine.Load (1);
