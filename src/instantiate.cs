@@ -187,8 +187,8 @@ public class instantiate : MonoBehaviour {
 		
 			spear1 = Instantiate (spear, transform.position, Quaternion.identity) as GameObject;
 			horseit = false;
-			// The balance is written from the field, which Update refreshes only once per frame.
-			PlayerPrefs.SetInt ("diamond", diamond - 300);
+			// The balance is written from the saved value, which the coroutine may have raised since Update.
+			PlayerPrefs.SetInt ("diamond", PlayerPrefs.GetInt ("diamond") - 300);
 		}
 
 
@@ -205,7 +205,7 @@ public class instantiate : MonoBehaviour {
 			sword1 = Instantiate (sword, transform.position, Quaternion.identity) as GameObject;
 			horseit = false;
 
-			PlayerPrefs.SetInt ("diamond", diamond - 200);
+			PlayerPrefs.SetInt ("diamond", PlayerPrefs.GetInt ("diamond") - 200);
 
 
 		}
@@ -227,7 +227,7 @@ public class instantiate : MonoBehaviour {
 			clone = Instantiate (Player, transform.position, Quaternion.identity) as GameObject;
 			spearit = false;
 
-			PlayerPrefs.SetInt ("diamond", diamond - 200);
+			PlayerPrefs.SetInt ("diamond", PlayerPrefs.GetInt ("diamond") - 200);
 			diamond = PlayerPrefs.GetInt ("diamond");
 
 		

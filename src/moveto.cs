@@ -121,6 +121,7 @@ public class moveto : MonoBehaviour
             if (isai)//if this is for the enemy
             {
                 GameObject[] gos = GameObject.FindGameObjectsWithTag("Player");
+                GameObject nearest = null;
                 // Start value acts as "no target yet"; any foe farther than 10000 units is
                 // ignored.
                 a = 10000f;
@@ -130,14 +131,10 @@ public class moveto : MonoBehaviour
                     {
                         a = Vector3.Distance(gos[i].transform.position, transform.position);
                         movetome = gos[i].transform;
-                        // Damage is applied to each closer foe seen during the scan, so a unit can
-                        // strike more than one target in a single tick as the nearest is refined.
+                        // Only the nearest foe in reach is struck, once the scan is done.
                         if (Vector3.Distance(gos[i].transform.position, transform.position) < stopdistance)
                         {
-                            if (isarrow)
-                            {
-                                GameObject sp = Instantiate(spear, spearpos.position, Quaternion.identity) as GameObject;
-                            }
+                            nearest = gos[i];
                             if (isswordman)
                             {
                                 GameObject.Find("swordsound1").GetComponent<AudioSource>().Play();
@@ -145,12 +142,6 @@ public class moveto : MonoBehaviour
                             GetComponent<Animation>().Play(attack);
                             stop = true;
                             transform.LookAt(gos[i].transform);
-                            // Arrow units deal damage through the spawned projectile instead of
-                            // directly.
-                            if (!isarrow)
-                            {
-                                gos[i].GetComponent<moveto>().health -= attackpower;
-                            }
 
                         } else
                         {
@@ -164,10 +155,22 @@ public class moveto : MonoBehaviour
                     }
 
                 }
+                if (nearest)
+                {
+                    // Arrow units deal damage through the spawned projectile instead of
+                    // directly.
+                    if (isarrow)
+                    {
+                        GameObject sp = Instantiate(spear, spearpos.position, Quaternion.identity) as GameObject;
+                    } else
+                    {
+                        nearest.GetComponent<moveto>().health -= attackpower;
+                    }
+                }
 
                 // The gate wins when no foe exists or the gate is closer than the chosen foe; with
-                // no foes movetome may still hold an old target.
-                if ((gos.Length < 1) || (Vector3.Distance(transform.position, movetome.position) > Vector3.Distance(transform.position, GameObject.FindGameObjectWithTag("gate").transform.position)))
+                // no foes movetome may still hold an old target, and with no gate the foe stays.
+                if ((gos.Length < 1) || (GameObject.FindGameObjectWithTag("gate") && Vector3.Distance(transform.position, movetome.position) > Vector3.Distance(transform.position, GameObject.FindGameObjectWithTag("gate").transform.position)))
                 {
                     if (GameObject.FindGameObjectWithTag("gate"))
                     {
@@ -216,6 +219,7 @@ public class moveto : MonoBehaviour
             {
                 GameObject[] gos;
                 gos = GameObject.FindGameObjectsWithTag("Enemy");
+                GameObject nearest = null;
                 a = 10000f;
                 for (int i = 0; i < gos.Length; i++)
                 {
@@ -225,21 +229,12 @@ public class moveto : MonoBehaviour
                         movetome = gos[i].transform;
                         if (Vector3.Distance(gos[i].transform.position, transform.position) < stopdistance)
                         {
-                            if (isarrow)
-                            {
-                                GameObject sp = Instantiate(spear, spearpos.position, Quaternion.identity) as GameObject;
-                            }
+                            nearest = gos[i];
                             if (isswordman)
                             {
                                 GameObject.Find("swordsound").GetComponent<AudioSource>().Play();
                             }
                             GetComponent<Animation>().Play(attack);
-                            if (!isarrow)
-                            {
-                                // Friendly hits are scaled by the global damage multiplier; enemy
-                                // hits are not.
-                                gos[i].GetComponent<moveto>().health -= attackpower * damagemultip.mydamage;
-                            }
                             stop = true;
                             transform.LookAt(gos[i].transform);
 
@@ -257,6 +252,18 @@ public class moveto : MonoBehaviour
                         }
                     }
 
+                }
+                if (nearest)
+                {
+                    if (isarrow)
+                    {
+                        GameObject sp = Instantiate(spear, spearpos.position, Quaternion.identity) as GameObject;
+                    } else
+                    {
+                        // Friendly hits are scaled by the global damage multiplier; enemy
+                        // hits are not.
+                        nearest.GetComponent<moveto>().health -= attackpower * damagemultip.mydamage;
+                    }
                 }
 
 

@@ -31,13 +31,11 @@ public class speargone : MonoBehaviour
                     a = Vector3.Distance(gos[i].transform.position, transform.position);
                     movetome = gos[i].transform;
 
-                    if (Vector3.Distance(gos[i].transform.position, transform.position) < stopdistance)
-                    {
-                        // Each closer enemy found during the scan takes damage, so several may be
-                        // hit.
-                        gos[i].GetComponent<moveto>().health -= attackpower;
-                    }
-
+                }
+                if (Vector3.Distance(gos[i].transform.position, transform.position) < stopdistance)
+                {
+                    // Every enemy within reach takes damage.
+                    gos[i].GetComponent<moveto>().health -= attackpower;
                 }
 
             }

@@ -23,14 +23,10 @@ public class spearmovement : MonoBehaviour
         }
         for (int i = 0; i < gos.Length; i++)
         {
-            // a is reset before the comparison, so the last enemy in the list is always chosen,
-            // not the nearest.
-            a = Vector3.Distance(gos[i].transform.position, transform.position);
-            movetome = gos[i].transform;
-            
-            if (Vector3.Distance(gos[i].transform.position, transform.position) < a)
+            if (Vector3.Distance(gos[i].transform.position, transform.position) <= a)
             {
                 a = Vector3.Distance(gos[i].transform.position, transform.position);
+                movetome = gos[i].transform;
 
             }
             else

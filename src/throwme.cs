@@ -67,8 +67,8 @@ public class throwme : MonoBehaviour
     }
     void Update()
     {
-        // Velocity is scaled by deltaTime, so the speed depends on frame rate.
-        GetComponent<Rigidbody>().velocity = transform.forward * Time.deltaTime *500f;
+        // Velocity is in units a second, so the speed is the same at any frame rate.
+        GetComponent<Rigidbody>().velocity = transform.forward * 10f;
 
         // Hits only count within 1.5 units of the original target and only if it has a moveto
         // component.

@@ -107,11 +107,18 @@ public class BattleTests
 		Assert.Equal (5.5f, horseman.attackpower);
 		Assert.Same (near.transform, horseman.movetome);
 		Assert.Equal (60f - 5.5f * 2f, near.GetComponent<moveto> ().health);
+		Assert.Equal (60f, far.GetComponent<moveto> ().health);
 		Play.Wait (1f);
 		Assert.Same (horseman.transform, far.GetComponent<moveto> ().movetome);
 		Assert.Same (Play.Find ("gate").transform, aside.GetComponent<moveto> ().movetome);
 		Assert.Equal (200f - 50f, horseman.health);
 		Assert.True (near.GetComponent<Animation> ().IsPlaying ("attack") && far.GetComponent<Animation> ().IsPlaying ("walk"));
+		ClearEnemies ();
+		moveto ally = Spawn (Play.Get<instantiate> ("spawner").sword, 0f, 5.5f).GetComponent<moveto> ();
+		Spawn (Enemy.spear, 0f, 4.9f, true);
+		Engine.Frame (Play.dt);
+		Assert.Equal (150f - 50f, ally.health);
+		Assert.Equal (200f - 50f, horseman.health);
 	}
 
 	[Fact]
@@ -155,6 +162,9 @@ public class BattleTests
 		Transform arrow = Spawn (Play.Get<moveto> ("archer1").spear, 0f, 3.5f).transform;
 		Assert.Equal ("", Play.Printed (() => Play.Wait (0.1f)));
 		Assert.True (arrow.position.z > 4f && arrow.position.x == 0f);
+		float z = arrow.position.z;
+		Engine.Run (0.1f, Play.dt / 2f);
+		Assert.Equal (z + 1f, arrow.position.z, 3);
 		Spawn (Enemy.arrow, 0f, 3.5f);
 		Play.Wait (0.1f);
 		Assert.Same (Play.Find ("meter").transform, Play.Get<throwme> ("enemyarrow(Clone)").target1);
@@ -172,14 +182,14 @@ public class BattleTests
 		Play.Click ("machinebutton", "throwit");
 		Assert.Null (Play.Find ("machinespear(Clone)"));
 		Assert.True (Play.Get<Button> ("machinebutton").interactable);
-		GameObject far = Spawn (Enemy.spear, 0f, 25f, true), near = Spawn (Enemy.spear, 3f, 12f, true);
+		GameObject near = Spawn (Enemy.spear, 3f, 12f, true), far = Spawn (Enemy.spear, 0f, 25f, true);
 		Engine.Frame (Play.dt);
 		Transform machine = Play.Find ("spearmachine").transform;
 		Assert.Same (near.transform, Play.Get<throwspear> ("spearmachine").target);
 		Assert.True (Vector3.Distance (machine.forward, (near.transform.position - machine.position) * (1f / Vector3.Distance (near.transform.position, machine.position))) < 0.01f);
 		string printed = Play.Printed (() => { Play.Click ("machinebutton", "throwit"); Play.Wait (2f); });
 		Assert.Contains ("enemyspear(Clone)", printed);
-		Assert.Equal (30f, near.GetComponent<moveto> ().health);
+		Assert.Equal (new[] { 30f, 30f }, new[] { near.GetComponent<moveto> ().health, far.GetComponent<moveto> ().health });
 		Assert.False (Engine.Send ("machinebutton", "throwit"));
 		Play.Wait (1.1f);
 		Assert.Null (Play.Find ("machinespear(Clone)"));
