@@ -187,7 +187,8 @@ public class instantiate : MonoBehaviour {
 		
 			spear1 = Instantiate (spear, transform.position, Quaternion.identity) as GameObject;
 			horseit = false;
-			// The balance is written from the saved value, which the coroutine may have raised since Update.
+			// The balance is written from the saved value, which the coroutine may have raised since
+			// Update.
 			PlayerPrefs.SetInt ("diamond", PlayerPrefs.GetInt ("diamond") - 300);
 		}
 
