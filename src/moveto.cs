@@ -39,7 +39,7 @@ public class moveto : MonoBehaviour
 
     public bool isai;
     public Transform movetome;//which one to move to
-    float a;
+    float nearestdistance;
     public string attack;
     public string run;
     //trail
@@ -124,12 +124,12 @@ public class moveto : MonoBehaviour
                 GameObject nearest = null;
                 // Start value acts as "no target yet"; any foe farther than 10000 units is
                 // ignored.
-                a = 10000f;
+                nearestdistance = 10000f;
                 for (int i = 0; i < gos.Length; i++)
                 {
-                    if (Vector3.Distance(gos[i].transform.position, transform.position) < a)
+                    if (Vector3.Distance(gos[i].transform.position, transform.position) < nearestdistance)
                     {
-                        a = Vector3.Distance(gos[i].transform.position, transform.position);
+                        nearestdistance = Vector3.Distance(gos[i].transform.position, transform.position);
                         movetome = gos[i].transform;
                         // Only the nearest foe in reach is struck, once the scan is done.
                         if (Vector3.Distance(gos[i].transform.position, transform.position) < stopdistance)
@@ -220,12 +220,12 @@ public class moveto : MonoBehaviour
                 GameObject[] gos;
                 gos = GameObject.FindGameObjectsWithTag("Enemy");
                 GameObject nearest = null;
-                a = 10000f;
+                nearestdistance = 10000f;
                 for (int i = 0; i < gos.Length; i++)
                 {
-                    if (Vector3.Distance(gos[i].transform.position, transform.position) < a)
+                    if (Vector3.Distance(gos[i].transform.position, transform.position) < nearestdistance)
                     {
-                        a = Vector3.Distance(gos[i].transform.position, transform.position);
+                        nearestdistance = Vector3.Distance(gos[i].transform.position, transform.position);
                         movetome = gos[i].transform;
                         if (Vector3.Distance(gos[i].transform.position, transform.position) < stopdistance)
                         {

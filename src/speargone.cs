@@ -11,7 +11,7 @@ public class speargone : MonoBehaviour
     public float stopdistance;
     public float attackpower;
     public Transform movetome;
-    float a;
+    float nearestdistance;
     Transform position;
 
     void Start()
@@ -23,12 +23,12 @@ public class speargone : MonoBehaviour
             movetome = GameObject.FindGameObjectWithTag("Enemy").transform;
             GameObject[] gos;
             gos = GameObject.FindGameObjectsWithTag("Enemy");
-            a = 10000f;
+            nearestdistance = 10000f;
             for (int i = 0; i < gos.Length; i++)
             {
-                if (Vector3.Distance(gos[i].transform.position, transform.position) < a)
+                if (Vector3.Distance(gos[i].transform.position, transform.position) < nearestdistance)
                 {
-                    a = Vector3.Distance(gos[i].transform.position, transform.position);
+                    nearestdistance = Vector3.Distance(gos[i].transform.position, transform.position);
                     movetome = gos[i].transform;
 
                 }

@@ -6,7 +6,7 @@ using UnityEngine;
 public class spearmovement : MonoBehaviour
 {
     Transform movetome;
-    float a;
+    float nearestdistance;
     void Start ()
     {
       
@@ -19,13 +19,13 @@ public class spearmovement : MonoBehaviour
         gos = GameObject.FindGameObjectsWithTag("Enemy");
         if (gos.Length > 0)
         {
-            a = Vector3.Distance(gos[0].transform.position, transform.position);
+            nearestdistance = Vector3.Distance(gos[0].transform.position, transform.position);
         }
         for (int i = 0; i < gos.Length; i++)
         {
-            if (Vector3.Distance(gos[i].transform.position, transform.position) <= a)
+            if (Vector3.Distance(gos[i].transform.position, transform.position) <= nearestdistance)
             {
-                a = Vector3.Distance(gos[i].transform.position, transform.position);
+                nearestdistance = Vector3.Distance(gos[i].transform.position, transform.position);
                 movetome = gos[i].transform;
 
             }

@@ -10,7 +10,7 @@ public class throwme : MonoBehaviour
     public bool asman;
     public Transform target1;
     public bool isenemy;
-    float a;
+    float nearestdistance;
     Transform movetome;
     GameObject[] players;
 
@@ -37,7 +37,7 @@ public class throwme : MonoBehaviour
         // and just flies forward.
         if (players.Length > 0)
         {
-            a = Vector3.Distance(players[0].transform.position, transform.position);
+            nearestdistance = Vector3.Distance(players[0].transform.position, transform.position);
 
             movetome = players[0].transform;
         }
@@ -47,9 +47,9 @@ public class throwme : MonoBehaviour
         }
         for (int i = 0; i < players.Length; i++)
         {
-            if (Vector3.Distance(players[i].transform.position, transform.position) < a)
+            if (Vector3.Distance(players[i].transform.position, transform.position) < nearestdistance)
             {
-                a = Vector3.Distance(players[i].transform.position, transform.position);
+                nearestdistance = Vector3.Distance(players[i].transform.position, transform.position);
                 movetome = players[i].transform;
             }
 

@@ -13,7 +13,7 @@ public class throwspear : MonoBehaviour
 
 
 
-    float a;
+    float nearestdistance;
     Transform movetome;
     GameObject myspear;
     public static bool mylove;
@@ -39,14 +39,14 @@ public class throwspear : MonoBehaviour
             gos = GameObject.FindGameObjectsWithTag("Enemy");
             if (gos.Length > 0)
             {
-                a = Vector3.Distance(gos[0].transform.position, transform.position);
+                nearestdistance = Vector3.Distance(gos[0].transform.position, transform.position);
                 movetome = gos[0].transform;
             }
             for (int i = 0; i < gos.Length; i++)
             {
-                if (Vector3.Distance(gos[i].transform.position, transform.position) < a)
+                if (Vector3.Distance(gos[i].transform.position, transform.position) < nearestdistance)
                 {
-                    a = Vector3.Distance(gos[i].transform.position, transform.position);
+                    nearestdistance = Vector3.Distance(gos[i].transform.position, transform.position);
                     movetome = gos[i].transform;
                 }
 
