@@ -12,7 +12,7 @@ public class speargone : MonoBehaviour
     public float attackpower;
     public Transform movetome;
     float nearestdistance;
-    Transform position;
+    Transform target;
 
     void Start()
     {
@@ -39,7 +39,7 @@ public class speargone : MonoBehaviour
                 }
 
             }
-            position = movetome;
+            target = movetome;
             Destroy(gameObject, 3f);
         }
     }
@@ -51,6 +51,6 @@ public class speargone : MonoBehaviour
         // Lerp at 5 * deltaTime covers a fixed share of the remaining gap each frame, slowing as
         // it nears.
         if(movetome)
-        transform.position = Vector3.Lerp(transform.position, position.transform.position, Time.deltaTime * 5f);
+        transform.position = Vector3.Lerp(transform.position, target.transform.position, Time.deltaTime * 5f);
     }
 }

@@ -12,7 +12,7 @@ public class throwme : MonoBehaviour
     public bool isenemy;
     float nearestdistance;
     Transform movetome;
-    GameObject[] players;
+    GameObject[] foes;
 
     void Start()
     {
@@ -26,31 +26,31 @@ public class throwme : MonoBehaviour
         }
         if (!isenemy)
         {
-            players = GameObject.FindGameObjectsWithTag("Enemy");
+            foes = GameObject.FindGameObjectsWithTag("Enemy");
         }
         else
         {
-            players = GameObject.FindGameObjectsWithTag("Player");
+            foes = GameObject.FindGameObjectsWithTag("Player");
 
         }
         // With no foes an enemy arrow aims at the "meter" object; a friendly arrow keeps no target
         // and just flies forward.
-        if (players.Length > 0)
+        if (foes.Length > 0)
         {
-            nearestdistance = Vector3.Distance(players[0].transform.position, transform.position);
+            nearestdistance = Vector3.Distance(foes[0].transform.position, transform.position);
 
-            movetome = players[0].transform;
+            movetome = foes[0].transform;
         }
         else if(isenemy)
         {
             movetome = GameObject.FindGameObjectWithTag("meter").transform;
         }
-        for (int i = 0; i < players.Length; i++)
+        for (int i = 0; i < foes.Length; i++)
         {
-            if (Vector3.Distance(players[i].transform.position, transform.position) < nearestdistance)
+            if (Vector3.Distance(foes[i].transform.position, transform.position) < nearestdistance)
             {
-                nearestdistance = Vector3.Distance(players[i].transform.position, transform.position);
-                movetome = players[i].transform;
+                nearestdistance = Vector3.Distance(foes[i].transform.position, transform.position);
+                movetome = foes[i].transform;
             }
 
         }
