@@ -30,24 +30,24 @@ public class instantiate : MonoBehaviour {
 	public bool enemyspear;
 	public bool enemyarrow;
 	List<int> lst ;
-	int time = 1;
+	int spawnturn = 1;
 	public bool horsetime;
 	public bool speartime;
-	int mytime = 1;
+	int wave = 1;
 	public bool horseit;
 	public bool spearit;
-	bool a= true;
+	bool earning= true;
 	public void instantiateenemy(){
 
-		// time cycles 1,2,3: 1 spawns arrow and spear, 2 spawns arrow and Player, 3 spawns spear
-		// and Player. The even test comes first, so a time of 6 could never reach the second
-		// branch.
-		if (time % 2 == 0) {
+		// spawnturn cycles 1,2,3: 1 spawns arrow and spear, 2 spawns arrow and Player, 3 spawns
+		// spear and Player. The even test comes first, so a spawnturn of 6 could never reach the
+		// second branch.
+		if (spawnturn % 2 == 0) {
 
 			arrows = Instantiate (arrow, transform.position, Quaternion.identity) as GameObject;
 			clone = Instantiate (Player, transform.position, Quaternion.identity) as GameObject;
 
-		} else if (time % 3 == 0) {
+		} else if (spawnturn % 3 == 0) {
 	
 
 
@@ -70,25 +70,25 @@ public class instantiate : MonoBehaviour {
 	}
 
 		// Reset to 0 before the increment so the next call sees 1 again.
-		if (time == 3) {
+		if (spawnturn == 3) {
 
 	
-			time = 0;
+			spawnturn = 0;
 		}
 
-		time = time + 1;
+		spawnturn = spawnturn + 1;
 
 
-		// Reschedules itself every 15 seconds until mytime reaches waveno. With waveno 3, the
-		// calls at mytime 1 and 2 reschedule and the third stops, giving three waves.
-		if (mytime < PlayerPrefs.GetInt ("waveno")) {
+		// Reschedules itself every 15 seconds until wave reaches waveno. With waveno 3, the
+		// calls at wave 1 and 2 reschedule and the third stops, giving three waves.
+		if (wave < PlayerPrefs.GetInt ("waveno")) {
 
 			Invoke ("instantiateenemy", 15f);
 
 	
 
 		}
-		mytime++;
+		wave++;
 	}
 
 	// Use this for initialization
@@ -124,8 +124,8 @@ public class instantiate : MonoBehaviour {
 			diamond = PlayerPrefs.GetInt ("diamond");
 		}
 		if (isai) {
-			// mytime is already one ahead after a spawn, hence the minus one.
-			wavetext.text = "wave " + (mytime - 1) + " /" + PlayerPrefs.GetInt ("waveno");
+			// wave is already one ahead after a spawn, hence the minus one.
+			wavetext.text = "wave " + (wave - 1) + " /" + PlayerPrefs.GetInt ("waveno");
 		}
 		if (!isai) {
 			diamonds.text =diamond.ToString();
@@ -135,9 +135,9 @@ public class instantiate : MonoBehaviour {
 	}
 	IEnumerator incd(){
 
-		while (a) {
-			// Adds one diamond every 2 seconds, which is 30 per minute, for as long as a stays
-			// true.
+		while (earning) {
+			// Adds one diamond every 2 seconds, which is 30 per minute, for as long as earning
+			// stays true.
 			yield return new WaitForSeconds (2f);
 			PlayerPrefs.SetInt ("diamond", PlayerPrefs.GetInt ("diamond") + 1);
 
