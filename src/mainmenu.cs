@@ -43,7 +43,7 @@ public class mainmenu : MonoBehaviour {
 	public GameObject  controlpanel ;
 	public GameObject main ;
 	public GameObject quit ;
-	int i =0;
+	int imageno =0;
 	public GameObject setting ;
 	bool startplayer ;
 	public GameObject mypanel;
@@ -272,15 +272,15 @@ public class mainmenu : MonoBehaviour {
 
 	IEnumerator blinker(){
 	
-		i = 0;
-		// i is never negative, so this cycles for as long as the coroutine runs. It shows two
-		// images at a time for 3 seconds each and wraps after index 12.
-		while (i >= 0) {
+		imageno = 0;
+		// imageno is never negative, so this cycles for as long as the coroutine runs. It shows
+		// two images at a time for 3 seconds each and wraps after index 12.
+		while (imageno >= 0) {
 		
 
 			for(int j=0;j<myimages.Length;j++){
 
-				if (j==i||j==i+1) {
+				if (j==imageno||j==imageno+1) {
 					myimages [j].SetActive (true);
 				} else {
 
@@ -291,12 +291,12 @@ public class mainmenu : MonoBehaviour {
 
 			yield return new WaitForSeconds (3f);
 
-			i = i + 2;
+			imageno = imageno + 2;
 
 
 
-			if (i > 12)
-				i = 0;
+			if (imageno > 12)
+				imageno = 0;
 
 
 		}
