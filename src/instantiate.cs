@@ -96,7 +96,7 @@ public class instantiate : MonoBehaviour {
 
 		// Each battle restarts the balance at 500, overwriting any stored value.
 		diamond = 500;
-		PlayerPrefs.SetInt ("diamond", 500);
+		PlayerPrefs.SetInt ("diamond", diamond);
 		// Two kills are expected per wave, e.g. waveno 4 gives 8.
 		wavemanager.tokill = PlayerPrefs.GetInt ("waveno") * 2;
 		if (isai) {

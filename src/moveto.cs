@@ -63,15 +63,15 @@ public class moveto : MonoBehaviour
                     gatedis = 2f;
                     // Enemy damage grows with the wave number, e.g. a horse on wave 20 hits for 5
                     // + 20 * 0.1 = 7.
-                    attackpower = 5f + ((float)PlayerPrefs.GetInt("waveno") * 0.1f);
+                    attackpower = 5f + (PlayerPrefs.GetInt("waveno") * 0.1f);
                 } else if (enemyname == "spear")//spear man
                 {
                     gatedis = 1f;
-                    attackpower = 4f + ((float)PlayerPrefs.GetInt("waveno") * 0.1f);
+                    attackpower = 4f + (PlayerPrefs.GetInt("waveno") * 0.1f);
                 } else
                 {
                     gatedis = 4f;//is it swordman
-                    attackpower = 3f + ((float)PlayerPrefs.GetInt("waveno") * 0.1f);
+                    attackpower = 3f + (PlayerPrefs.GetInt("waveno") * 0.1f);
                 }
             } else
             {
@@ -161,7 +161,7 @@ public class moveto : MonoBehaviour
                     // directly.
                     if (isarrow)
                     {
-                        GameObject sp = Instantiate(spear, spearpos.position, Quaternion.identity) as GameObject;
+                        Instantiate(spear, spearpos.position, Quaternion.identity);
                     } else
                     {
                         nearest.GetComponent<moveto>().health -= attackpower;
@@ -179,7 +179,7 @@ public class moveto : MonoBehaviour
                         {
                             if (isarrow)
                             {
-                                GameObject sp = Instantiate(spear, spearpos.position, Quaternion.identity) as GameObject;
+                                Instantiate(spear, spearpos.position, Quaternion.identity);
                             }
                             if (isswordman)
                             {
@@ -257,7 +257,7 @@ public class moveto : MonoBehaviour
                 {
                     if (isarrow)
                     {
-                        GameObject sp = Instantiate(spear, spearpos.position, Quaternion.identity) as GameObject;
+                        Instantiate(spear, spearpos.position, Quaternion.identity);
                     } else
                     {
                         // Friendly hits are scaled by the global damage multiplier; enemy
@@ -300,7 +300,7 @@ public class moveto : MonoBehaviour
 
             if (fire) {
 					print ("hi");
-					GameObject firesa=Instantiate(firepre,transform.position,Quaternion.identity)as GameObject;
+					Instantiate(firepre,transform.position,Quaternion.identity);
 				}
 				// The isdead guard keeps repeat passes from counting the same kill twice.
 				if (isai && (!isdead))//if this is for enemy

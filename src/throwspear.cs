@@ -68,8 +68,7 @@ public class throwspear : MonoBehaviour
         {
             GameObject.Find("buttonclicksound").GetComponent<AudioSource>().Play();
             but.interactable = false;
-            GameObject sp = (GameObject)Instantiate(spear, transform.position, Quaternion.identity);
-            Vector3[] ttargets = new Vector3[2];
+            Instantiate(spear, transform.position, Quaternion.identity);
             
             // Cooldown length comes from saved "machinetime" seconds; waitme enables the button
             // again.
